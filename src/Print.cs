@@ -334,7 +334,6 @@ namespace Dorlario.HoningHMI.PrintForms
             // Pages continue until the count reaches MaxPageNumber. The early return above also
             // ends the job once the queue is empty.
             e.HasMorePages = (pageNumber <= MaxPageNumber && CtrList.Count > 0);
-            g.Dispose();
             fileNameFont.Dispose();
             numberFont.Dispose();
             pageNumberFont.Dispose();
@@ -637,7 +636,7 @@ namespace Dorlario.HoningHMI.PrintForms
                         _pavPanel.DrawControl(g,
                             x + (int)(f * _pavPanel.Left),
                             y + (int)(f * _pavPanel.Top),
-                            (int)(f * _pavPanel.Height),
+                            (int)(f * _pavPanel.Width),
                             (int)(f * _pavPanel.Height));
                         break;
                     case "SplitContainer":
