@@ -6,8 +6,12 @@ set -e
 out="${HONING_PRINTOUT:-/tmp/honing-printout/printout.ps}"
 mkdir -p "$(dirname "$out")"
 chmod 777 "$(dirname "$out")"
-grep -q '^FileDevice Yes' /etc/cups/cups-files.conf || echo 'FileDevice Yes' >> /etc/cups/cups-files.conf
+if ! grep -q '^FileDevice Yes' /etc/cups/cups-files.conf; then
+    echo 'FileDevice Yes' >> /etc/cups/cups-files.conf
+    # A running cupsd reads the setting only when it starts again.
+    while pkill -x cupsd; do sleep 0.5; done
+fi
 pgrep -x cupsd >/dev/null || cupsd
-until lpstat -r >/dev/null 2>&1; do sleep 0.5; done
+until lpstat -r | grep -qx 'scheduler is running'; do sleep 0.5; done
 lpadmin -p HoningPrinter -E -v "file://$out" -m drv:///sample.drv/generic.ppd
 lpadmin -d HoningPrinter
