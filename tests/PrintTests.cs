@@ -279,9 +279,8 @@ namespace Dorlario.HoningHMI.PrintForms.Tests
             second.Controls.AddRange(new Control[] { group, split, analog, user, grid });
             screen.Controls.Add(tabs);
             var list = new List<PrintObjects> { new PrintObjects(second, Category.Gearing), new PrintObjects(new Bitmap(640, 300), Category.Gearing) };
-            int pages = 0;
             int splitterDistance = 0;
-            pages = Run(list, () =>
+            int pages = Run(list, () =>
             {
                 tabs.SelectedTab = first;
                 splitterDistance = split.SplitterDistance;
