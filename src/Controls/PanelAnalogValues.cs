@@ -9,11 +9,6 @@ namespace Dorlario.HoningHMI.Controls
     /// </summary>
     public class PanelAnalogValues : Panel
     {
-        public PanelAnalogValues()
-        {
-            DoubleBuffered = true;
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
