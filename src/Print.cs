@@ -388,6 +388,7 @@ namespace Dorlario.HoningHMI.PrintForms
             g.DrawString(titleBold, boldFont, Brushes.Black, center + 2, pos_Y);
             pos_Y += (int)g.MeasureString("A", boldFont).Height + 3;
 
+            boldFont.Dispose();
             boldFont = new Font("Arial", 12, FontStyle.Regular);
             titleBold = languageFile.sNumberOfTeeth + ": ";
             g.DrawString(titleBold, boldFont, Brushes.Black, center - g.MeasureString(titleBold, boldFont).Width - 2, pos_Y);
@@ -468,6 +469,13 @@ namespace Dorlario.HoningHMI.PrintForms
             // The machine image sits so that its bottom edge is 65% of the Root artwork's height
             // above the page bottom, overlapping the artwork.
             g.DrawImage(punktKreuz, center - punktKreuz.Width * 0.5f, e.PageBounds.Height - (int)(units.Height * 0.65) - punktKreuz.Height);
+            prawema.Dispose();
+            punktKreuz.Dispose();
+            units.Dispose();
+            titleFont.Dispose();
+            boldFont.Dispose();
+            prawemeFont.Dispose();
+            smallFont.Dispose();
         }
 
         private void printLayout(Graphics g, string _sÜberschrift, string _sFileName, string _sPages, PrintPageEventArgs e, double _positionTop)
@@ -504,9 +512,14 @@ namespace Dorlario.HoningHMI.PrintForms
             g.DrawString(_sFileName, _Font, Brushes.Black, e.MarginBounds.Right - sizeu.Width, e.MarginBounds.Bottom - sizeu.Height);
 
             sizeu = g.MeasureString(_sPages, _Font);
-            // This works out to (Right - text width) / 2.
-            g.DrawString(_sPages, _Font, Brushes.Black, (e.MarginBounds.Right - e.MarginBounds.Left + (e.MarginBounds.Left - sizeu.Width)) * 0.5f, e.MarginBounds.Bottom - sizeu.Height);
+            // The page label is centred within the frame.
+            g.DrawString(_sPages, _Font, Brushes.Black, (e.MarginBounds.Right + e.MarginBounds.Left - sizeu.Width) * 0.5f, e.MarginBounds.Bottom - sizeu.Height);
             smallFont.Dispose();
+            _Font.Dispose();
+            _sizeu.Dispose();
+            pen.Dispose();
+            penSmal.Dispose();
+            img.Dispose();
         }
 
         #endregion
@@ -844,31 +857,36 @@ namespace Dorlario.HoningHMI.PrintForms
                         // only the cell border.
                         if (((Type)CellTypes[tmpCol]).Name == "DataGridViewTextBoxColumn" || ((Type)CellTypes[tmpCol]).Name == "DataGridViewLinkColumn")
                         {
-                            g.DrawString(d.Value.ToString(), d.InheritedStyle.Font, new SolidBrush(d.InheritedStyle.ForeColor), new RectangleF((int)CellsLeft[tmpCol], TopPos, (int)ColumnWidth[tmpCol], CellHeight));
+                            g.DrawString(Convert.ToString(d.Value), d.InheritedStyle.Font, new SolidBrush(d.InheritedStyle.ForeColor), new RectangleF((int)CellsLeft[tmpCol], TopPos, (int)ColumnWidth[tmpCol], CellHeight));
                         }
                         else if (((Type)CellTypes[tmpCol]).Name == "DataGridViewButtonColumn")
                         {
                             // A temporary Button, and the CheckBox and ComboBox below, are
                             // rendered to bitmaps to reproduce the stock look of each cell.
                             Button tmpbtn = new Button();
-                            tmpbtn.Text = d.Value.ToString();
+                            tmpbtn.Text = Convert.ToString(d.Value);
                             tmpbtn.Size = new Size((int)ColumnWidth[tmpCol], CellHeight);
 
                             Bitmap bmpBtn = new Bitmap(tmpbtn.Width, tmpbtn.Height);
                             tmpbtn.DrawToBitmap(bmpBtn, new Rectangle(0, 0, bmpBtn.Width, bmpBtn.Height));
                             g.DrawImage(bmpBtn, new Point((int)CellsLeft[tmpCol], TopPos));
+                            bmpBtn.Dispose();
+                            tmpbtn.Dispose();
 
                         }
                         else if (((Type)CellTypes[tmpCol]).Name == "DataGridViewCheckBoxColumn")
                         {
                             CheckBox tmpcbox = new CheckBox();
                             tmpcbox.Size = new Size(14, 14);
-                            // This cast requires the cell value to be a bool.
-                            tmpcbox.Checked = (bool)d.Value;
+                            // A cell without a bool value, such as the new row's, prints unchecked.
+                            tmpcbox.Checked = d.Value is bool && (bool)d.Value;
                             Bitmap bmpChecked = new Bitmap((int)ColumnWidth[tmpCol], CellHeight);
-                            Graphics.FromImage(bmpChecked).FillRectangle(Brushes.White, new Rectangle(0, 0, bmpChecked.Width, bmpChecked.Height));
+                            using (Graphics gChecked = Graphics.FromImage(bmpChecked))
+                                gChecked.FillRectangle(Brushes.White, new Rectangle(0, 0, bmpChecked.Width, bmpChecked.Height));
                             tmpcbox.DrawToBitmap(bmpChecked, new Rectangle((bmpChecked.Width - tmpcbox.Width) / 2, (bmpChecked.Height - tmpcbox.Height) / 2, tmpcbox.Width, tmpcbox.Height));
                             g.DrawImage(bmpChecked, new Point((int)CellsLeft[tmpCol], TopPos));
+                            bmpChecked.Dispose();
+                            tmpcbox.Dispose();
 
                         }
                         else if (((Type)CellTypes[tmpCol]).Name == "DataGridViewComboBoxColumn")
@@ -878,9 +896,11 @@ namespace Dorlario.HoningHMI.PrintForms
                             Bitmap bmpCombobox = new Bitmap(tmpCombo.Width, tmpCombo.Height);
                             tmpCombo.DrawToBitmap(bmpCombobox, new Rectangle(0, 0, bmpCombobox.Width, bmpCombobox.Height));
                             g.DrawImage(bmpCombobox, new Point((int)CellsLeft[tmpCol], TopPos));
+                            bmpCombobox.Dispose();
+                            tmpCombo.Dispose();
                             // The text is drawn 16 units narrower than the cell, so it does not
                             // run under the combo box's drop-down arrow.
-                            g.DrawString(d.Value.ToString(), d.InheritedStyle.Font, new SolidBrush(d.InheritedStyle.ForeColor), new RectangleF((int)CellsLeft[tmpCol] + 1, TopPos, (int)ColumnWidth[tmpCol] - 16, CellHeight));
+                            g.DrawString(Convert.ToString(d.Value), d.InheritedStyle.Font, new SolidBrush(d.InheritedStyle.ForeColor), new RectangleF((int)CellsLeft[tmpCol] + 1, TopPos, (int)ColumnWidth[tmpCol] - 16, CellHeight));
                         }
                         else if (((Type)CellTypes[tmpCol]).Name == "DataGridViewImageColumn")
                         {

@@ -261,7 +261,8 @@ namespace Dorlario.HoningHMI.PrintForms.Tests
             var analog = new PanelAnalogValues { Text = "1200 rpm", Bounds = new Rectangle(320, 170, 200, 40) };
             var user = new UserControl { Bounds = new Rectangle(10, 220, 1200, 40) };
             user.Controls.Add(new Label { Text = "user", Bounds = new Rectangle(0, 0, 100, 20) });
-            var grid = new DataGridView { Bounds = new Rectangle(10, 270, 700, 150), AllowUserToAddRows = false };
+            // The grid keeps its new row, whose cells are empty.
+            var grid = new DataGridView { Bounds = new Rectangle(10, 270, 700, 150) };
             grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "text" });
             grid.Columns.Add(new DataGridViewLinkColumn { HeaderText = "link" });
             grid.Columns.Add(new DataGridViewCheckBoxColumn { HeaderText = "check" });
