@@ -24,7 +24,7 @@ namespace Dorlario.HoningHMI.PrintForms
         private bool fitToPaper;
 
         private int[] countPrintObjects;
-        private bool[] usePrintObejects;
+        private bool[] usePrintObjects;
 
         private PrintDocument printDocument;
         private List<PrintObjects> CtrList;
@@ -94,17 +94,17 @@ namespace Dorlario.HoningHMI.PrintForms
         /// </summary>
         public Print()
         {
-            int iTMpMax = 0;
+            int iTmpMax = 0;
             foreach (Category _tmp in Enum.GetValues(typeof(Category)))
             {
-                if ((int)_tmp > iTMpMax)
+                if ((int)_tmp > iTmpMax)
                 {
-                    iTMpMax = (int)_tmp;
+                    iTmpMax = (int)_tmp;
                 }
             }
-            iTMpMax++;
-            this.countPrintObjects = new int[iTMpMax];
-            this.usePrintObejects = new bool[iTMpMax];
+            iTmpMax++;
+            this.countPrintObjects = new int[iTmpMax];
+            this.usePrintObjects = new bool[iTmpMax];
         }
         #endregion
 
@@ -352,33 +352,33 @@ namespace Dorlario.HoningHMI.PrintForms
         /// </summary>
         private void printCoverSheet(Graphics g, PrintPageEventArgs e)
         {
-            Image prawema = new Bitmap(Resources.DorlarioBig);
-            Image punktKreuz = new Bitmap(Resources.Machine);
+            Image dorlarioBig = new Bitmap(Resources.DorlarioBig);
+            Image machine = new Bitmap(Resources.Machine);
             // Root is scaled to the full page width with its aspect ratio kept. For example, a
             // 2000x500 source on an 850-wide page becomes 850x212.
-            Image units = new Bitmap(Resources.Root, new Size(e.PageBounds.Width, (int)(e.PageBounds.Width * Resources.Root.Height / Resources.Root.Width)));
+            Image root = new Bitmap(Resources.Root, new Size(e.PageBounds.Width, (int)(e.PageBounds.Width * Resources.Root.Height / Resources.Root.Width)));
 
             Font titleFont = new Font("Arial", 8, FontStyle.Bold);
             Font boldFont = new Font("Arial", 12, FontStyle.Bold);
-            Font prawemeFont = new Font("Arial", 30, FontStyle.Bold);
+            Font headlineFont = new Font("Arial", 30, FontStyle.Bold);
             Font smallFont = new Font("Arial", 6.25f);
 
             int pos_Y = 0;
             var center = e.PageBounds.Width * 0.5f;
 
-            g.DrawImage(prawema, center - prawema.Width * 0.5f, pos_Y);
-            g.DrawImage(units, 0, e.PageBounds.Height - units.Height);
+            g.DrawImage(dorlarioBig, center - dorlarioBig.Width * 0.5f, pos_Y);
+            g.DrawImage(root, 0, e.PageBounds.Height - root.Height);
             string titleSmall = languageFile.AppVersion;
             g.DrawString(titleSmall, smallFont, Brushes.Black, e.PageBounds.Width - g.MeasureString(titleSmall, smallFont).Width - 15, e.PageBounds.Height - g.MeasureString(titleSmall, smallFont).Height - 15);
-            pos_Y += prawema.Height + 10;
+            pos_Y += dorlarioBig.Height + 10;
 
             string titleBold = languageFile.Company;
             g.DrawString(titleBold, titleFont, Brushes.Black, center - g.MeasureString(titleBold, titleFont).Width * 0.5f, pos_Y);
             pos_Y += (int)g.MeasureString(titleBold, titleFont).Height + 40;
 
             titleBold = languageFile.Paramter;
-            g.DrawString(titleBold, prawemeFont, Brushes.Black, center - g.MeasureString(titleBold, prawemeFont).Width * 0.5f, pos_Y);
-            pos_Y += (int)g.MeasureString(titleBold, prawemeFont).Height + 40;
+            g.DrawString(titleBold, headlineFont, Brushes.Black, center - g.MeasureString(titleBold, headlineFont).Width * 0.5f, pos_Y);
+            pos_Y += (int)g.MeasureString(titleBold, headlineFont).Height + 40;
 
             titleBold = languageFile.sWSTNo + ": ";
             // Labels end 2 units left of the page centre and values start 2 units right of it, so
@@ -414,7 +414,7 @@ namespace Dorlario.HoningHMI.PrintForms
             g.DrawString(titleBold, boldFont, Brushes.Black, center + 2, pos_Y);
             // Advances by the height of the 30 pt font, which leaves a larger gap before the
             // category list.
-            pos_Y += (int)g.MeasureString(titleBold, prawemeFont).Height + 20;
+            pos_Y += (int)g.MeasureString(titleBold, headlineFont).Height + 20;
 
 
             foreach (Category _tmp in Enum.GetValues(typeof(Category)))
@@ -468,22 +468,22 @@ namespace Dorlario.HoningHMI.PrintForms
 
             // The machine image sits so that its bottom edge is 65% of the Root artwork's height
             // above the page bottom, overlapping the artwork.
-            g.DrawImage(punktKreuz, center - punktKreuz.Width * 0.5f, e.PageBounds.Height - (int)(units.Height * 0.65) - punktKreuz.Height);
-            prawema.Dispose();
-            punktKreuz.Dispose();
-            units.Dispose();
+            g.DrawImage(machine, center - machine.Width * 0.5f, e.PageBounds.Height - (int)(root.Height * 0.65) - machine.Height);
+            dorlarioBig.Dispose();
+            machine.Dispose();
+            root.Dispose();
             titleFont.Dispose();
             boldFont.Dispose();
-            prawemeFont.Dispose();
+            headlineFont.Dispose();
             smallFont.Dispose();
         }
 
         private void printLayout(Graphics g, string _sÜberschrift, string _sFileName, string _sPages, PrintPageEventArgs e, double _positionTop)
         {
             Font _Font = new Font("Arial", 10);
-            Font _sizeu = new Font("Arial", 24);
+            Font _headlineFont = new Font("Arial", 24);
             Pen pen = new Pen(Color.Black, 2);
-            Pen penSmal = new Pen(Color.Black, 1);
+            Pen penSmall = new Pen(Color.Black, 1);
             Image img = new Bitmap(Resources.Dorlario);
             // The origin moves to the bottom-left of the margin area, offset left by the scaled
             // logo width. It is then rotated -90 degrees so the logo and text run upward along the
@@ -499,26 +499,26 @@ namespace Dorlario.HoningHMI.PrintForms
             g.ResetTransform();
             Rectangle border = e.MarginBounds;
             g.DrawRectangle(pen, border);
-            g.DrawLine(penSmal, e.MarginBounds.Left - 5, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 10, (float)(e.PageBounds.Bottom * 0.5));
-            g.DrawLine(penSmal, e.MarginBounds.Left - 15, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 20, (float)(e.PageBounds.Bottom * 0.5));
-            g.DrawLine(penSmal, e.MarginBounds.Left - 25, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 30, (float)(e.PageBounds.Bottom * 0.5));
+            g.DrawLine(penSmall, e.MarginBounds.Left - 5, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 10, (float)(e.PageBounds.Bottom * 0.5));
+            g.DrawLine(penSmall, e.MarginBounds.Left - 15, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 20, (float)(e.PageBounds.Bottom * 0.5));
+            g.DrawLine(penSmall, e.MarginBounds.Left - 25, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 30, (float)(e.PageBounds.Bottom * 0.5));
 
-            SizeF sizeu = g.MeasureString(_sÜberschrift, _sizeu);
+            SizeF textSize = g.MeasureString(_sÜberschrift, _headlineFont);
             // The title is centred horizontally in the margin area. Vertically it is centred
             // between the top margin and _positionTop.
-            g.DrawString(_sÜberschrift, _sizeu, Brushes.Black, (float)((e.MarginBounds.Right - e.MarginBounds.Left) * 0.5 + e.MarginBounds.Left - (sizeu.Width * 0.5f)), (float)(((_positionTop - e.MarginBounds.Top) * 0.5) + e.MarginBounds.Top - sizeu.Height * 0.5f));
+            g.DrawString(_sÜberschrift, _headlineFont, Brushes.Black, (float)((e.MarginBounds.Right - e.MarginBounds.Left) * 0.5 + e.MarginBounds.Left - (textSize.Width * 0.5f)), (float)(((_positionTop - e.MarginBounds.Top) * 0.5) + e.MarginBounds.Top - textSize.Height * 0.5f));
 
-            sizeu = g.MeasureString(_sFileName, _Font);
-            g.DrawString(_sFileName, _Font, Brushes.Black, e.MarginBounds.Right - sizeu.Width, e.MarginBounds.Bottom - sizeu.Height);
+            textSize = g.MeasureString(_sFileName, _Font);
+            g.DrawString(_sFileName, _Font, Brushes.Black, e.MarginBounds.Right - textSize.Width, e.MarginBounds.Bottom - textSize.Height);
 
-            sizeu = g.MeasureString(_sPages, _Font);
+            textSize = g.MeasureString(_sPages, _Font);
             // The page label is centred within the frame.
-            g.DrawString(_sPages, _Font, Brushes.Black, (e.MarginBounds.Right + e.MarginBounds.Left - sizeu.Width) * 0.5f, e.MarginBounds.Bottom - sizeu.Height);
+            g.DrawString(_sPages, _Font, Brushes.Black, (e.MarginBounds.Right + e.MarginBounds.Left - textSize.Width) * 0.5f, e.MarginBounds.Bottom - textSize.Height);
             smallFont.Dispose();
             _Font.Dispose();
-            _sizeu.Dispose();
+            _headlineFont.Dispose();
             pen.Dispose();
-            penSmal.Dispose();
+            penSmall.Dispose();
             img.Dispose();
         }
 
@@ -543,7 +543,7 @@ namespace Dorlario.HoningHMI.PrintForms
         /// </summary>
         private void printForm(Graphics g, Control control, int x, int y, float f, float width)
         {
-            float _positionHeight = 0.0f;
+            float _positionLeft = 0.0f;
 
             foreach (Control _ctrControl in control.Controls)
             {
@@ -561,21 +561,19 @@ namespace Dorlario.HoningHMI.PrintForms
                         g.FillRectangle(new SolidBrush(_ctrControl.BackColor), x + _lblLabel.Left * f, y + _lblLabel.Top * f, _lblLabel.Width * f, _lblLabel.Height * f);
                         if (_lblLabel.TextAlign == ContentAlignment.BottomLeft || _lblLabel.TextAlign == ContentAlignment.MiddleLeft || _lblLabel.TextAlign == ContentAlignment.TopLeft)
                         {
-                            // _positionHeight is reused here as the x position where the text
-                            // starts.
-                            _positionHeight = x + _lblLabel.Left;
+                            _positionLeft = x + _lblLabel.Left;
                         }
                         else if (_lblLabel.TextAlign == ContentAlignment.BottomCenter || _lblLabel.TextAlign == ContentAlignment.MiddleCenter || _lblLabel.TextAlign == ContentAlignment.TopCenter)
                         {
-                            _positionHeight = x + _lblLabel.Left + (_lblLabel.Width / 2.0f) - (g.MeasureString(_lblLabel.Text, _lblLabel.Font).Width / 2.0f);
+                            _positionLeft = x + _lblLabel.Left + (_lblLabel.Width / 2.0f) - (g.MeasureString(_lblLabel.Text, _lblLabel.Font).Width / 2.0f);
                         }
                         else
                         {
-                            _positionHeight = x + _lblLabel.Left + _lblLabel.Width - g.MeasureString(_lblLabel.Text, _lblLabel.Font).Width;
+                            _positionLeft = x + _lblLabel.Left + _lblLabel.Width - g.MeasureString(_lblLabel.Text, _lblLabel.Font).Width;
                         }
                         // Text is centred vertically on the control by offsetting half the height
                         // of one line of the font.
-                        g.DrawString(_lblLabel.Text, _lblLabel.Font, new SolidBrush(_lblLabel.ForeColor), _positionHeight, y + _lblLabel.Top + _lblLabel.Height / 2
+                        g.DrawString(_lblLabel.Text, _lblLabel.Font, new SolidBrush(_lblLabel.ForeColor), _positionLeft, y + _lblLabel.Top + _lblLabel.Height / 2
                             - (g.MeasureString("a", _lblLabel.Font).Height / 2), new StringFormat());
 
                         break;
@@ -607,17 +605,17 @@ namespace Dorlario.HoningHMI.PrintForms
                         g.FillRectangle(new SolidBrush(_ctrControl.BackColor), x + _tbTextBox.Left + 1, y + _tbTextBox.Top + 1, _tbTextBox.Width - 1, _tbTextBox.Height - 2);
                         if (_tbTextBox.TextAlign == HorizontalAlignment.Left)
                         {
-                            _positionHeight = x + _tbTextBox.Left;
+                            _positionLeft = x + _tbTextBox.Left;
                         }
                         else if (_tbTextBox.TextAlign == HorizontalAlignment.Center)
                         {
-                            _positionHeight = x + _tbTextBox.Left + (_tbTextBox.Width / 2f) - (g.MeasureString(_tbTextBox.Text, _tbTextBox.Font).Width / 2);
+                            _positionLeft = x + _tbTextBox.Left + (_tbTextBox.Width / 2f) - (g.MeasureString(_tbTextBox.Text, _tbTextBox.Font).Width / 2);
                         }
                         else
                         {
-                            _positionHeight = x + _tbTextBox.Left + _tbTextBox.Width - g.MeasureString(_tbTextBox.Text, _tbTextBox.Font).Width;
+                            _positionLeft = x + _tbTextBox.Left + _tbTextBox.Width - g.MeasureString(_tbTextBox.Text, _tbTextBox.Font).Width;
                         }
-                        g.DrawString(_tbTextBox.Text, _tbTextBox.Font, new SolidBrush(_tbTextBox.ForeColor), _positionHeight, y + _tbTextBox.Top + _tbTextBox.Height / 2 - (g.MeasureString("a", _tbTextBox.Font).Height / 2), new StringFormat());
+                        g.DrawString(_tbTextBox.Text, _tbTextBox.Font, new SolidBrush(_tbTextBox.ForeColor), _positionLeft, y + _tbTextBox.Top + _tbTextBox.Height / 2 - (g.MeasureString("a", _tbTextBox.Font).Height / 2), new StringFormat());
 
                         break;
                     case "CheckBox":
@@ -632,17 +630,17 @@ namespace Dorlario.HoningHMI.PrintForms
                         }
                         if (_chkCheckbox.TextAlign == ContentAlignment.BottomLeft || _chkCheckbox.TextAlign == ContentAlignment.MiddleLeft || _chkCheckbox.TextAlign == ContentAlignment.TopLeft)
                         {
-                            _positionHeight = x + _chkCheckbox.Left + g.MeasureString("A", _chkCheckbox.Font).Height + 2;
+                            _positionLeft = x + _chkCheckbox.Left + g.MeasureString("A", _chkCheckbox.Font).Height + 2;
                         }
                         else if (_chkCheckbox.TextAlign == ContentAlignment.BottomCenter || _chkCheckbox.TextAlign == ContentAlignment.MiddleCenter || _chkCheckbox.TextAlign == ContentAlignment.TopCenter)
                         {
-                            _positionHeight = x + _chkCheckbox.Left + (_chkCheckbox.Width / 2.0f) - (g.MeasureString(_chkCheckbox.Text, _chkCheckbox.Font).Width / 2.0f);
+                            _positionLeft = x + _chkCheckbox.Left + (_chkCheckbox.Width / 2.0f) - (g.MeasureString(_chkCheckbox.Text, _chkCheckbox.Font).Width / 2.0f);
                         }
                         else
                         {
-                            _positionHeight = x + _chkCheckbox.Left + _chkCheckbox.Width - g.MeasureString(_chkCheckbox.Text, _chkCheckbox.Font).Width;
+                            _positionLeft = x + _chkCheckbox.Left + _chkCheckbox.Width - g.MeasureString(_chkCheckbox.Text, _chkCheckbox.Font).Width;
                         }
-                        g.DrawString(_chkCheckbox.Text, _chkCheckbox.Font, new SolidBrush(_chkCheckbox.ForeColor), _positionHeight, y + _chkCheckbox.Top * f, new StringFormat());
+                        g.DrawString(_chkCheckbox.Text, _chkCheckbox.Font, new SolidBrush(_chkCheckbox.ForeColor), _positionLeft, y + _chkCheckbox.Top * f, new StringFormat());
                         break;
                     case "PanelAnalogValues":
                         PanelAnalogValues _pavPanel = (PanelAnalogValues)_ctrControl;
@@ -662,7 +660,7 @@ namespace Dorlario.HoningHMI.PrintForms
                         int _splitterDistance = _scoSplitcontainer.SplitterDistance;
                         _scoSplitcontainer.Panel2Collapsed = false;
                         _scoSplitcontainer.SplitterDistance = (int)width;
-                        _positionHeight = x + (System.Math.Abs(width - _scoSplitcontainer.Panel1.Width) * 0.5f);
+                        _positionLeft = x + (System.Math.Abs(width - _scoSplitcontainer.Panel1.Width) * 0.5f);
                         printForm(g, _scoSplitcontainer.Panel1, x, y + (int)(f * _scoSplitcontainer.Top), f, _scoSplitcontainer.Panel1.Width);
                         g.DrawRectangle(new Pen(Color.Black, 2), x + (f * _scoSplitcontainer.Panel1.Left), y + (f * _scoSplitcontainer.Panel1.Top), f * _scoSplitcontainer.Panel1.Width, f * _scoSplitcontainer.Panel1.Height);
                         _scoSplitcontainer.SplitterDistance = _splitterDistance;
@@ -680,17 +678,17 @@ namespace Dorlario.HoningHMI.PrintForms
                         }
                         if (_rdbRadiobutton.TextAlign == ContentAlignment.BottomLeft || _rdbRadiobutton.TextAlign == ContentAlignment.MiddleLeft || _rdbRadiobutton.TextAlign == ContentAlignment.TopLeft)
                         {
-                            _positionHeight = x + _rdbRadiobutton.Left + g.MeasureString("A", _rdbRadiobutton.Font).Height + 2;
+                            _positionLeft = x + _rdbRadiobutton.Left + g.MeasureString("A", _rdbRadiobutton.Font).Height + 2;
                         }
                         else if (_rdbRadiobutton.TextAlign == ContentAlignment.BottomCenter || _rdbRadiobutton.TextAlign == ContentAlignment.MiddleCenter || _rdbRadiobutton.TextAlign == ContentAlignment.TopCenter)
                         {
-                            _positionHeight = x + _rdbRadiobutton.Left + (_rdbRadiobutton.Width / 2.0f) - (g.MeasureString(_rdbRadiobutton.Text, _rdbRadiobutton.Font).Width / 2.0f);
+                            _positionLeft = x + _rdbRadiobutton.Left + (_rdbRadiobutton.Width / 2.0f) - (g.MeasureString(_rdbRadiobutton.Text, _rdbRadiobutton.Font).Width / 2.0f);
                         }
                         else
                         {
-                            _positionHeight = x + _rdbRadiobutton.Left + _rdbRadiobutton.Width - g.MeasureString(_rdbRadiobutton.Text, _rdbRadiobutton.Font).Width;
+                            _positionLeft = x + _rdbRadiobutton.Left + _rdbRadiobutton.Width - g.MeasureString(_rdbRadiobutton.Text, _rdbRadiobutton.Font).Width;
                         }
-                        g.DrawString(_rdbRadiobutton.Text, _rdbRadiobutton.Font, new SolidBrush(_rdbRadiobutton.ForeColor), _positionHeight, y + _rdbRadiobutton.Top * f, new StringFormat());
+                        g.DrawString(_rdbRadiobutton.Text, _rdbRadiobutton.Font, new SolidBrush(_rdbRadiobutton.ForeColor), _positionLeft, y + _rdbRadiobutton.Top * f, new StringFormat());
                         break;
                     case "GroupBox":
                         g.DrawRectangle(new Pen(Color.Black, 1), x + (f * _ctrControl.Left), y + (f * _ctrControl.Top), f * _ctrControl.Width, f * _ctrControl.Height);
