@@ -70,7 +70,7 @@ namespace Dorlario.HoningHMI.PrintForms
                         if ((int)(Category)tmpChk.Tag == i)
                         {
                             if (tmpChk.Checked)
-                                _iMaxPageNumber += (int)Math.Round((double)(1.0 * CountPrintObjects[i]) / noOfCtrPerPage, MidpointRounding.AwayFromZero);
+                                _iMaxPageNumber += (int)Math.Round(1.0 * CountPrintObjects[i] / noOfCtrPerPage, MidpointRounding.AwayFromZero);
                         }
                     }
                 }
@@ -171,7 +171,7 @@ namespace Dorlario.HoningHMI.PrintForms
             bool foundCat;
 
             _positionHeight = e.MarginBounds.Top + 47.24409448818898;
-            anzahl = 2;
+            anzahl = noOfCtrPerPage;
             g = e.Graphics;
 
             tmpCategory = Category.Dresser;
@@ -282,12 +282,11 @@ namespace Dorlario.HoningHMI.PrintForms
                 {
                     if (tmpPrint.Cat == tmpCategory)
                     {
-                        float _scalefactor = 1f;
                         // Scales each object to the frame width minus a 5-unit inset on each side.
                         // For example, a 650-wide frame gives 640 for the object. A 1280x400
                         // control then scales by 0.5 and is drawn 200 high.
-                        var _width4ScaleFactor = _scalefactor * (e.MarginBounds.Width - 10f) / (tmpPrint.Ctr != null ? tmpPrint.Ctr.Width : tmpPrint.Img.Width);
-                        var _actualHeight = tmpPrint.Ctr != null ? tmpPrint.Ctr.Height * _width4ScaleFactor : tmpPrint.Img.Height * _width4ScaleFactor;
+                        var _scaleFactor = (e.MarginBounds.Width - 10f) / (tmpPrint.Ctr != null ? tmpPrint.Ctr.Width : tmpPrint.Img.Width);
+                        var _actualHeight = tmpPrint.Ctr != null ? tmpPrint.Ctr.Height * _scaleFactor : tmpPrint.Img.Height * _scaleFactor;
 
                         if (tmpPrint.Ctr == null && tmpPrint.Img != null)
                         {
@@ -319,7 +318,7 @@ namespace Dorlario.HoningHMI.PrintForms
                         // List cannot be changed while foreach is walking it.
                         pobj_del.Add(tmpPrint);
                         count++;
-                    };
+                    }
                     // Stops once anzahl objects have been placed, so a page holds at most two.
                     if (count == anzahl)
                         break;
@@ -488,7 +487,7 @@ namespace Dorlario.HoningHMI.PrintForms
             // The origin moves to the bottom-left of the margin area, offset left by the scaled
             // logo width. It is then rotated -90 degrees so the logo and text run upward along the
             // left edge.
-            g.TranslateTransform((float)(e.MarginBounds.Left - (int)(img.Width * 0.55)), (float)e.MarginBounds.Bottom);
+            g.TranslateTransform(e.MarginBounds.Left - (int)(img.Width * 0.55), e.MarginBounds.Bottom);
             g.RotateTransform(-90);
             g.DrawImage(img, 0, 0, img.Width * 0.55f, img.Height * 0.55f);
             Font smallFont = new Font("Arial", 6.25f);
@@ -497,8 +496,7 @@ namespace Dorlario.HoningHMI.PrintForms
             // The transform must be reset before the border is drawn, or the frame would be
             // rotated too.
             g.ResetTransform();
-            Rectangle border = e.MarginBounds;
-            g.DrawRectangle(pen, border);
+            g.DrawRectangle(pen, e.MarginBounds);
             g.DrawLine(penSmall, e.MarginBounds.Left - 5, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 10, (float)(e.PageBounds.Bottom * 0.5));
             g.DrawLine(penSmall, e.MarginBounds.Left - 15, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 20, (float)(e.PageBounds.Bottom * 0.5));
             g.DrawLine(penSmall, e.MarginBounds.Left - 25, (float)(e.PageBounds.Bottom * 0.5), e.MarginBounds.Left - 30, (float)(e.PageBounds.Bottom * 0.5));
@@ -532,7 +530,7 @@ namespace Dorlario.HoningHMI.PrintForms
             g = Ctrl.CreateGraphics();
             bmp = new Bitmap(Ctrl.Width, Ctrl.Height, g);
             Ctrl.DrawToBitmap(bmp, new Rectangle(0, 0, Ctrl.Width, Ctrl.Height));
-            return (bmp);
+            return bmp;
         }
 
         /// <summary>
@@ -803,7 +801,7 @@ namespace Dorlario.HoningHMI.PrintForms
                     // Each column gets its share of the target width. Columns of 100 and 300 in a
                     // 600-wide space become 150 and 450, rounded down, so the total can fall a few
                     // units short.
-                    _width = (int)Math.Floor((double)(c.Width * ((double)(width / (double)(_iWidthDGV)))));
+                    _width = (int)Math.Floor(c.Width * (width / (double)_iWidthDGV));
                 }
                 else
                 {
@@ -906,7 +904,7 @@ namespace Dorlario.HoningHMI.PrintForms
                             Rectangle ContentBounds = new Rectangle((int)CellsLeft[tmpCol], TopPos, (int)ColumnWidth[tmpCol], CellHeight);
                             Size imgSize = ((Image)d.FormattedValue).Size;
                             // The image is drawn at its own size, centred in the cell.
-                            g.DrawImage((Image)d.FormattedValue, new Rectangle((int)CellsLeft[tmpCol] + ((ContentBounds.Width - (imgSize).Width) / 2), TopPos + ((ContentBounds.Height - (imgSize).Height) / 2), ((Image)d.FormattedValue).Width, ((Image)d.FormattedValue).Height));
+                            g.DrawImage((Image)d.FormattedValue, new Rectangle((int)CellsLeft[tmpCol] + ((ContentBounds.Width - imgSize.Width) / 2), TopPos + ((ContentBounds.Height - imgSize.Height) / 2), ((Image)d.FormattedValue).Width, ((Image)d.FormattedValue).Height));
                         }
                         g.DrawRectangle(Pens.Black, new Rectangle((int)CellsLeft[tmpCol], TopPos, (int)ColumnWidth[tmpCol], CellHeight));
                         tmpCol++;
