@@ -87,7 +87,7 @@ namespace Dorlario.HoningHMI.PrintForms
         }
         #endregion
 
-        #region Print Dates
+        #region Constructor
         /// <summary>
         /// Sizes both per-category arrays to the largest Category value plus one, so any Category
         /// cast to int can be used directly as an index.
@@ -522,7 +522,7 @@ namespace Dorlario.HoningHMI.PrintForms
 
         #endregion
 
-        #region Print ws
+        #region Print Controls
         private Bitmap GetBitmap(Control Ctrl)
         {
             Graphics g;
